@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Does the engine's part for the mission screens: lays the scene out as the Unity scene would,
+/// with the saved values and the inspector fields set, switches it on and runs its frames.
+/// </summary>
+public class MissionScene
+{
+    public const float frameTime = 0.025f;
+    public MyLevelSelection levelSelection;
+    public AnimatedText missionPanel;
+    public AnimatedText1 shortPanel;
+    public AnimatedText2 levelNumPanel;
+    public AnimatedText3 briefing;
+    public GameObject[] guns = new GameObject[4];
+    private readonly List<string> buttons = new List<string>();
+
+    /// <summary>
+    /// Each arg is a saved value (user=1) or a button to press after the first frame
+    /// (mission_heading=N, textcall, typewriter_of_heading=N).
+    /// </summary>
+    public MissionScene(params string[] args)
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        foreach (string arg in args)
+        {
+            string[] pair = arg.Split('=');
+            if (pair[0] == "mission_heading" || pair[0] == "textcall" || pair[0] == "typewriter_of_heading")
+            {
+                buttons.Add(arg);
+            }
+            else
+            {
+                PlayerPrefs.SetInt(pair[0], int.Parse(pair[1]));
+            }
+        }
+
+        GameObject levelSelectionObject = new GameObject();
+        levelSelection = levelSelectionObject.AddComponent<MyLevelSelection>();
+
+        GameObject missionObject = new GameObject();
+        missionObject.AddComponent<Text>();
+        missionPanel = missionObject.AddComponent<AnimatedText>();
+        missionPanel.TextArea = missionObject.GetComponent<Text>();
+        missionPanel.MissionStateMent = new string[49];
+        for (int i = 0; i < guns.Length; i++)
+        {
+            guns[i] = new GameObject();
+            guns[i].SetActive(true);
+        }
+        missionPanel.guns_img = guns;
+        missionPanel.mission_number = new GameObject { tag = "mission_text" };
+        missionPanel.mission_number.AddComponent<Text>();
+        missionPanel.mission_number.SetActive(true);
+
+        // The inspector gives the short descriptions, one per level.
+        string[] shortDescriptions = Enumerable.Range(0, 49).Select(i => i % 2 == 0 ? "第 " + i + " 关: 消灭 <color=#FFCC00>目标</color>." : "第 " + i + " 关: 清理区域.").ToArray();
+        GameObject shortObject = new GameObject();
+        shortPanel = shortObject.AddComponent<AnimatedText1>();
+        shortPanel.MissionStateMent = (string[])shortDescriptions.Clone();
+        shortPanel.text_short_desp = shortObject.AddComponent<Text>();
+
+        GameObject levelNumObject = new GameObject();
+        levelNumPanel = levelNumObject.AddComponent<AnimatedText2>();
+        levelNumPanel.MissionStateMent = (string[])shortDescriptions.Clone();
+        levelNumPanel.text_short_desp = levelNumObject.AddComponent<Text>();
+
+        GameObject briefingObject = new GameObject();
+        briefing = briefingObject.AddComponent<AnimatedText3>();
+        briefing.MissionStateMent = new string[49];
+        briefing.mission_briefing = new GameObject();
+        briefing.mission_briefing.AddComponent<Text>();
+        briefing.mission_briefing.SetActive(true);
+
+        levelSelectionObject.SetActive(true);
+        missionObject.SetActive(true);
+        shortObject.SetActive(true);
+        levelNumObject.SetActive(true);
+        briefingObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Runs the first frame, presses the buttons while the text is still being typed, then runs
+    /// frames until every reveal has ended.
+    /// </summary>
+    public void Play()
+    {
+        Engine.Frame(frameTime);
+        foreach (string button in buttons)
+        {
+            string[] pair = button.Split('=');
+            if (pair[0] == "mission_heading")
+            {
+                missionPanel.mission_heading(int.Parse(pair[1]));
+            }
+            else if (pair[0] == "textcall")
+            {
+                missionPanel.textcall();
+            }
+            else
+            {
+                shortPanel.typewriter_of_heading(int.Parse(pair[1]));
+            }
+        }
+        while (Engine.Frame(frameTime))
+        {
+        }
+    }
+}
