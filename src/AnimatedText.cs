@@ -224,6 +224,7 @@ public class AnimatedText : MonoBehaviour
     /// </summary>
     public void textcall()
     {
+        StopCoroutine("typewriterEffect");
         this.TextArea.text = MissionStateMent[stringIndex];
     }
 }

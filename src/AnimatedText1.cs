@@ -19,6 +19,7 @@ public class AnimatedText1 : MonoBehaviour
 
     private void OnEnable()
     {
+        ani = this;
         // With user 0 and the tutorial flag still 0, the level counters are reset and description
         // 0 is used. With user 0 and the flag set, the text is left as it was before the
         // typewriter starts.

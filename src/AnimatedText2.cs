@@ -13,9 +13,9 @@ public class AnimatedText2 : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// The text is assigned whole here, and the typewriter coroutine in this class is not
-		// started.
+		// The typewriter reads its source from the text, so the text is assigned whole first.
 		text_short_desp.text = MissionStateMent [PlayerPrefs.GetInt ("level_num", 0)];
+		StartCoroutine ("typewriter_Effect_short_desp");
 	}
 
 	IEnumerator typewriter_Effect_short_desp()

@@ -77,6 +77,7 @@ public class AnimatedText3 : MonoBehaviour
         // text_desp is reassigned to the briefing Text. The typewriter reads its source from that
         // Text.
         text_desp = mission_briefing.GetComponent<Text>();
+        StartCoroutine("typewriter_Effect");
     }
 
     IEnumerator typewriter_Effect()

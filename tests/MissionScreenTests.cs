@@ -89,6 +89,15 @@ public class MissionPanelTests
     }
 
     [Fact]
+    public void TextcallDuringTheRevealLeavesTheWholeDescription()
+    {
+        MissionScene scene = new MissionScene("user=1", "level_complete=3", "textcall");
+        scene.Play();
+
+        Assert.Equal(scene.missionPanel.MissionStateMent[3], scene.missionPanel.TextArea.text);
+    }
+
+    [Fact]
     public void RevealTypesOneCharacterPerWaitAndTagsEachHighlightedOne()
     {
         MissionScene scene = new MissionScene("user=1", "level_complete=48");
@@ -142,5 +151,42 @@ public class ShortDescriptionTests
         scene.Play();
 
         Assert.Equal("第 5 关: 清理区域.", scene.shortPanel.text_short_desp.text);
+    }
+
+    [Fact]
+    public void AniReachesTheShortDescriptionPanel()
+    {
+        MissionScene scene = new MissionScene("user=1", "level_complete=3");
+        AnimatedText1.ani.typewriter_of_heading(5);
+        scene.Play();
+
+        Assert.Equal("第 5 关: 清理区域.", scene.shortPanel.text_short_desp.text);
+    }
+
+    [Theory]
+    [InlineData("level_num=7", "第 7 关: 清理区域.")]
+    [InlineData("user=1", "第 0 关: 消灭 <color=#FFCC00>目</color><color=#FFCC00>标</color>.")]
+    public void LevelNumPanelTypesDescriptionLevelNum(string saved, string shown)
+    {
+        MissionScene scene = new MissionScene("Tutorial_lvl1=1", saved);
+        Assert.Equal("第", scene.levelNumPanel.text_short_desp.text);
+        scene.Play();
+
+        Assert.Equal(shown, scene.levelNumPanel.text_short_desp.text);
+    }
+}
+
+public class BriefingTests
+{
+    [Fact]
+    public void BriefingTypesItsOwnEntryLevelNum()
+    {
+        MissionScene scene = new MissionScene("user=1", "level_num=41");
+        Text briefing = scene.briefing.mission_briefing.GetComponent<Text>();
+        Assert.Equal("•", briefing.text);
+        scene.Play();
+
+        Assert.Equal("•\t得分超过400\n•\t不要浪费子弹", briefing.text);
+        Assert.NotEqual(scene.missionPanel.MissionStateMent[41], briefing.text);
     }
 }
