@@ -61,12 +61,12 @@ public class MissionScene
         string[] shortDescriptions = Enumerable.Range(0, 49).Select(i => i % 2 == 0 ? "第 " + i + " 关: 消灭 <color=#FFCC00>目标</color>." : "第 " + i + " 关: 清理区域.").ToArray();
         GameObject shortObject = new GameObject();
         shortPanel = shortObject.AddComponent<AnimatedText1>();
-        shortPanel.MissionStateMent = (string[])shortDescriptions.Clone();
+        shortPanel.MissionStateMent = shortDescriptions;
         shortPanel.text_short_desp = shortObject.AddComponent<Text>();
 
         GameObject levelNumObject = new GameObject();
         levelNumPanel = levelNumObject.AddComponent<AnimatedText2>();
-        levelNumPanel.MissionStateMent = (string[])shortDescriptions.Clone();
+        levelNumPanel.MissionStateMent = shortDescriptions;
         levelNumPanel.text_short_desp = levelNumObject.AddComponent<Text>();
 
         GameObject briefingObject = new GameObject();
