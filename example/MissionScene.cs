@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -16,7 +17,7 @@ public class MissionScene
     public AnimatedText2 levelNumPanel;
     public AnimatedText3 briefing;
     public GameObject[] guns = new GameObject[4];
-    private readonly List<string> buttons = new List<string>();
+    private readonly List<Action> presses = new List<Action>();
 
     /// <summary>
     /// Each arg is a saved value (user=1) or a button to press after the first frame
@@ -29,13 +30,22 @@ public class MissionScene
         foreach (string arg in args)
         {
             string[] pair = arg.Split('=');
-            if (pair[0] == "mission_heading" || pair[0] == "textcall" || pair[0] == "typewriter_of_heading")
+            int value = pair.Length > 1 ? int.Parse(pair[1]) : 0;
+            if (pair[0] == "mission_heading")
             {
-                buttons.Add(arg);
+                presses.Add(() => missionPanel.mission_heading(value));
+            }
+            else if (pair[0] == "textcall")
+            {
+                presses.Add(() => missionPanel.textcall());
+            }
+            else if (pair[0] == "typewriter_of_heading")
+            {
+                presses.Add(() => shortPanel.typewriter_of_heading(value));
             }
             else
             {
-                PlayerPrefs.SetInt(pair[0], int.Parse(pair[1]));
+                PlayerPrefs.SetInt(pair[0], value);
             }
         }
 
@@ -90,21 +100,9 @@ public class MissionScene
     public void Play()
     {
         Engine.Frame(frameTime);
-        foreach (string button in buttons)
+        foreach (Action press in presses)
         {
-            string[] pair = button.Split('=');
-            if (pair[0] == "mission_heading")
-            {
-                missionPanel.mission_heading(int.Parse(pair[1]));
-            }
-            else if (pair[0] == "textcall")
-            {
-                missionPanel.textcall();
-            }
-            else
-            {
-                shortPanel.typewriter_of_heading(int.Parse(pair[1]));
-            }
+            press();
         }
         while (Engine.Frame(frameTime))
         {
