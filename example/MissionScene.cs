@@ -14,6 +14,7 @@ public class MissionScene
     public MyLevelSelection levelSelection;
     public AnimatedText missionPanel;
     public AnimatedText1 shortPanel;
+    public GameObject shortObject;
     public AnimatedText2 levelNumPanel;
     public AnimatedText3 briefing;
     public GameObject[] guns = new GameObject[4];
@@ -69,7 +70,7 @@ public class MissionScene
 
         // The inspector gives the short descriptions, one per level.
         string[] shortDescriptions = Enumerable.Range(0, 49).Select(i => i % 2 == 0 ? "第 " + i + " 关: 消灭 <color=#FFCC00>目标</color>." : "第 " + i + " 关: 清理区域.").ToArray();
-        GameObject shortObject = new GameObject();
+        shortObject = new GameObject();
         shortPanel = shortObject.AddComponent<AnimatedText1>();
         shortPanel.MissionStateMent = shortDescriptions;
         shortPanel.text_short_desp = shortObject.AddComponent<Text>();

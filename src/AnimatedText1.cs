@@ -21,16 +21,17 @@ public class AnimatedText1 : MonoBehaviour
     {
         ani = this;
         // With user 0 and the tutorial flag still 0, the level counters are reset and description
-        // 0 is used. With user 0 and the flag set, the text is left as it was before the
-        // typewriter starts.
+        // 0 is used. With user 0 and the flag set, the description at stringIndex is written whole
+        // again, so a reveal cut off when the panel was switched off starts over in full.
         if (PlayerPrefs.GetInt("user") == 0)
         {
             if (PlayerPrefs.GetInt("Tutorial_lvl1") == 0)
             {
                 PlayerPrefs.SetInt("level_num", 0);
                 PlayerPrefs.SetInt("level_num1", 0);
-                text_short_desp.text = MissionStateMent[PlayerPrefs.GetInt("level_num")];
+                stringIndex = PlayerPrefs.GetInt("level_num");
             }
+            text_short_desp.text = MissionStateMent[stringIndex];
                 
         }
         else
@@ -49,6 +50,7 @@ public class AnimatedText1 : MonoBehaviour
     public void typewriter_of_heading(int val)
     {
         StopCoroutine("typewriter_Effect_short_desp");
+        stringIndex = val;
         text_short_desp.text=MissionStateMent[val];
         StartCoroutine("typewriter_Effect_short_desp");
     }

@@ -69,6 +69,11 @@ namespace UnityEngine
             activeSelf = value;
             if (!value)
             {
+                // As in Unity, switching an object off stops its behaviours' coroutines.
+                foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
+                {
+                    Engine.StopRoutines(behaviour, null);
+                }
                 return;
             }
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
@@ -180,7 +185,7 @@ namespace UnityEngine
 
         internal static void StopRoutines(MonoBehaviour owner, string name)
         {
-            foreach (Routine routine in routines.Where(routine => routine.owner == owner && routine.name == name))
+            foreach (Routine routine in routines.Where(routine => routine.owner == owner && (name == null || routine.name == name)))
             {
                 routine.stopped = true;
             }

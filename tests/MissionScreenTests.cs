@@ -163,6 +163,19 @@ public class ShortDescriptionTests
         Assert.Equal("第 5 关: 清理区域.", scene.shortPanel.text_short_desp.text);
     }
 
+    [Fact]
+    public void PanelSwitchedOffMidRevealTypesTheWholeDescriptionAgain()
+    {
+        MissionScene scene = new MissionScene("Tutorial_lvl1=1");
+        scene.shortPanel.typewriter_of_heading(5);
+        Engine.Frame(MissionScene.frameTime);
+        scene.shortObject.SetActive(false);
+        scene.shortObject.SetActive(true);
+        scene.Play();
+
+        Assert.Equal("第 5 关: 清理区域.", scene.shortPanel.text_short_desp.text);
+    }
+
     [Theory]
     [InlineData("level_num=7", "第 7 关: 清理区域.")]
     [InlineData("user=1", "第 0 关: 消灭 <color=#FFCC00>目</color><color=#FFCC00>标</color>.")]
