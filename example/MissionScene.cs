@@ -54,9 +54,8 @@ public class MissionScene
         levelSelection = levelSelectionObject.AddComponent<MyLevelSelection>();
 
         GameObject missionObject = new GameObject();
-        missionObject.AddComponent<Text>();
         missionPanel = missionObject.AddComponent<AnimatedText>();
-        missionPanel.TextArea = missionObject.GetComponent<Text>();
+        missionPanel.TextArea = missionObject.AddComponent<Text>();
         missionPanel.MissionStateMent = new string[49];
         for (int i = 0; i < guns.Length; i++)
         {
